@@ -17,6 +17,7 @@ public class DaggerSpawner : MonoBehaviour
     {
         PlayerRb = GameObject.Find("Player").GetComponent<Rigidbody2D>();
         Tools = GameObject.Find("Tool_spawner").GetComponent<Tool_Spawner_script>();
+        LevelUp();
         StartCoroutine(SpawnDagger());
     }
 

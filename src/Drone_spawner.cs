@@ -18,6 +18,7 @@ public class Drone_spawner : MonoBehaviour
     {
         PlayerRb = GameObject.Find("Player").GetComponent<Rigidbody2D>();
         Tools = GameObject.Find("Tool_spawner").GetComponent<Tool_Spawner_script>();
+        LevelUp();
         StartCoroutine(SpawnDrone());
     }
 

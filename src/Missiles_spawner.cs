@@ -17,6 +17,7 @@ public class Missiles_spawner : MonoBehaviour
     {
         Tools = GameObject.Find("Tool_spawner").GetComponent<Tool_Spawner_script>();
         Player = GameObject.Find("Player");
+        LevelUp();
         StartCoroutine(StartSpawning());
     }
 
