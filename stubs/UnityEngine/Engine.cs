@@ -49,7 +49,7 @@ namespace UnityEngine
             Triggers();
             SendAll("Update");
             foreach (var coroutine in coroutines.ToList())
-                if (!coroutine.done && !coroutine.owner.Gone && coroutine.frame < frame && Time.time >= coroutine.due - 1e-4f) coroutine.Step();
+                if (!coroutine.done && coroutine.frame < frame && Time.time >= coroutine.due - 1e-4f) coroutine.Step();
             foreach (var gone in objects.Where(o => o.destroying).ToList())
             {
                 gone.removed = true;
