@@ -81,9 +81,14 @@ namespace UnityEngine
                     bool was = now ? !touching.Add(pair) : touching.Remove(pair);
                     string message = now ? (was ? "OnTriggerStay2D" : "OnTriggerEnter2D") : was ? "OnTriggerExit2D" : null;
                     if (message == null) continue;
-                    foreach (var script in pair.Item1.gameObject.components.OfType<MonoBehaviour>().ToList()) Send(script, message, pair.Item2);
-                    foreach (var script in pair.Item2.gameObject.components.OfType<MonoBehaviour>().ToList()) Send(script, message, pair.Item1);
+                    Tell(pair.Item1, message, pair.Item2);
+                    Tell(pair.Item2, message, pair.Item1);
                 }
+        }
+
+        static void Tell(Collider2D to, string message, Collider2D other)
+        {
+            foreach (var script in to.gameObject.components.OfType<MonoBehaviour>().ToList()) Send(script, message, other);
         }
     }
 
