@@ -7,13 +7,11 @@ using Xunit;
 /// </summary>
 public class RuleTests
 {
-    static T[] InScene<T>() where T : Component => JobTests.InScene<T>();
-
     [Fact]
     public void DaggerThatTouchesNothingIsGoneAfterItsLifeSpan()
     {
         var game = JobTests.Play("mouse 0 5", "tool Dagger 1", "wait 0.1");
-        var dagger = InScene<DaggerScript>().Single();
+        var dagger = JobTests.InScene<DaggerScript>().Single();
         game.Run("wait 1.9");
         Assert.False(dagger == null);
         game.Run("wait 0.04");
@@ -24,7 +22,7 @@ public class RuleTests
     public void SpawnerReadsItsLevelBeforeTheFirstBurst()
     {
         JobTests.Play("tool Dagger 2", "wait 0.02");
-        Assert.Equal(3, InScene<DaggerScript>().Length);
+        Assert.Equal(3, JobTests.InScene<DaggerScript>().Length);
     }
 
     [Fact]
@@ -51,7 +49,7 @@ public class RuleTests
     public void MissileIsGoneWhenAnotherHitKillsItsTarget()
     {
         var game = JobTests.Play("mouse 5 0", "enemy 5 0 5", "tool Missiles 1", "wait 1.1");
-        var missile = InScene<Missiles>().Single();
+        var missile = JobTests.InScene<Missiles>().Single();
         game.Run("tool Dagger 1");
         game.Run("wait 0.7");
         Assert.True(game.Enemies[0] == null);
@@ -62,7 +60,7 @@ public class RuleTests
     public void FireBallGrowsAndIsGoneAfterFiveSeconds()
     {
         var game = JobTests.Play("tool Fire Ball 1", "wait 0.1");
-        var fireBall = InScene<Fire_Ball_Script>().Single();
+        var fireBall = JobTests.InScene<Fire_Ball_Script>().Single();
         game.Run("wait 4.8");
         Assert.Equal(1.98f, fireBall.transform.localScale.x, 3);
         game.Run("wait 0.2");
@@ -73,7 +71,7 @@ public class RuleTests
     public void PoisonDoesNotStackOnReentryAndIsGoneAtScaleZero()
     {
         var game = JobTests.Play("enemy 50 50 100", "tool Poison 1", "wait 0.1");
-        var cloud = InScene<Poison_script>().Single();
+        var cloud = JobTests.InScene<Poison_script>().Single();
         var enemy = game.Enemies[0];
         enemy.transform.position = cloud.transform.position;
         game.Run("wait 0.1");
