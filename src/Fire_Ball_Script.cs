@@ -39,7 +39,7 @@ public class Fire_Ball_Script : MonoBehaviour
 
         float speed = weaponStats[Level - 1].Speed * Time.deltaTime;
 
-        transform.Translate(vectorToTarget.normalized * speed);
+        transform.Translate(vectorToTarget.normalized * speed, Space.World);
 
         Quaternion q = Quaternion.AngleAxis(Mathf.Atan2(vectorToTarget.y, vectorToTarget.x) * Mathf.Rad2Deg, Vector3.forward);
         transform.rotation = Quaternion.Slerp(transform.rotation, q, Time.deltaTime * weaponStats[Level - 1].Speed);

@@ -32,6 +32,7 @@ public class Missiles : MonoBehaviour
             if (hits[r].transform.tag == "Enemy")
             {
                 Enemy_Pos = hits[r].transform;
+                posStart = transform.position;
                 startTime = Time.time;
             }
         }

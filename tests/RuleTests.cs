@@ -57,6 +57,18 @@ public class RuleTests
     }
 
     [Fact]
+    public void MissileFliesOnFromWhereItIsToANewTarget()
+    {
+        var game = JobTests.Play("enemy 5 0 100", "tool Missiles 1", "wait 1.6");
+        var missile = JobTests.InScene<Missiles>().Single();
+        Vector3 at = missile.transform.position;
+        Object.Destroy(game.Enemies[0].gameObject);
+        game.Run("enemy 0 -5 100");
+        game.Run("wait 0.1");
+        Assert.InRange((missile.transform.position - at).magnitude, 0, 0.5f);
+    }
+
+    [Fact]
     public void FireBallGrowsAndIsGoneAfterFiveSeconds()
     {
         var game = JobTests.Play("tool Fire Ball 1", "wait 0.1");

@@ -21,8 +21,12 @@ namespace UnityEngine
         public Vector3 position, localScale = new Vector3(1, 1, 1);
         public Quaternion rotation = Quaternion.identity;
 
-        public void Translate(Vector3 translation) => position += translation;
+        /// <summary>Moves by translation along the object's own axes, or the world's.</summary>
+        public void Translate(Vector3 translation, Space relativeTo = Space.Self) =>
+            position += relativeTo == Space.World ? translation : rotation * translation;
     }
+
+    public enum Space { World, Self }
 
     /// <summary>Moves its object by velocity each physics step.</summary>
     public class Rigidbody2D : Component
