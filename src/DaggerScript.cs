@@ -33,7 +33,7 @@ public class DaggerScript : MonoBehaviour
     void Update()
     {
         // Velocity is reapplied every frame, so a level change alters speed mid-flight.
-        rb.velocity = new Vector2(MoveDirection.x, MoveDirection.y) * weaponStats[Level -1].Speed;
+        rb.velocity = MoveDirection * weaponStats[Level -1].Speed;
     }
     private void FixedUpdate()
     {
