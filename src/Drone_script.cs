@@ -36,7 +36,7 @@ public class Drone_script : MonoBehaviour
         {
             // Speed acts as travel time here: with Speed 2 the drone reaches the target 2 seconds
             // after locking on, and a larger value is slower.
-            transform.position = Vector3.Lerp(Start_Pos, Enemy_Pos.transform.position, (Time.time - startTime) / weaponStats[Level - 1].Speed);
+            transform.position = Vector3.Lerp(Start_Pos, Enemy_Pos.position, (Time.time - startTime) / weaponStats[Level - 1].Speed);
         }
     }
 

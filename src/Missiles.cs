@@ -71,7 +71,7 @@ public class Missiles : MonoBehaviour
         {
             // The interpolation factor is t squared over duration; with duration 1, at 0.5 s it is
             // 0.25 and at 1 s it reaches the target, so it starts slow and speeds up.
-            transform.position = Vector3.Slerp(posStart, Enemy_Pos.transform.position, (Time.time - startTime) / (duration)*(Time.time - startTime));
+            transform.position = Vector3.Slerp(posStart, Enemy_Pos.position, (Time.time - startTime) / (duration)*(Time.time - startTime));
             // Z is reset because Slerp works in 3D and can push the missile off the 2D plane.
             transform.position = new Vector3(transform.position.x, transform.position.y, 0);
             Vector3 vectorToTarget = Enemy_Pos.position - transform.position;
