@@ -30,7 +30,7 @@ public class Drone_script : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        GetEnmeyLoc();
+        GetEnemyLoc();
 
         if(Enemy_Pos != null)
         {
@@ -96,7 +96,7 @@ public class Drone_script : MonoBehaviour
         }
     }
 
-    public void GetEnmeyLoc()
+    public void GetEnemyLoc()
     {
         if(Enemy_Pos == null)
         {

@@ -20,7 +20,7 @@ public class Poison_Spawner : MonoBehaviour
         // Level is read before spawning starts so the first SpawnRate wait matches the current
         // upgrade.
         LevelUp();
-        StartCoroutine(SpawnPosion());
+        StartCoroutine(SpawnPoison());
     }
 
     // Update is called once per frame
@@ -34,7 +34,7 @@ public class Poison_Spawner : MonoBehaviour
         LevelUp();
     }
 
-    public IEnumerator SpawnPosion()
+    public IEnumerator SpawnPoison()
     {
         while (true)
         {
